@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class onReload : MonoBehaviour {
+
+	private GunHanddle gunHanddle;
+	
+	void Awake () 
+	{
+		// Requires an object tagged "Player" carrying GunHanddle when this wakes.
+		gunHanddle = GameObject.FindGameObjectWithTag("Player").GetComponent<GunHanddle>();
+	}
+	
+	void OnClick () 
+	{
+		gunHanddle.Reload();
+	}
+}
