@@ -131,9 +131,9 @@ public class GameManager : MonoBehaviour {
 	public void OnDead(){
 		if (onDead && PlayerPrefs.GetInt (Const.soundKey) != 0 && checkOnceTime < 1) {
 			audio.PlayOneShot(onDead);
-			checkOnceTime++;
 			Debug.Log("audio");
 		}
+		checkOnceTime++;
 			Const.mission = PlayerPrefs.GetInt (Const.keyMission);
 			GameObject[] ag =  GameObject.FindGameObjectsWithTag("spawner");
 			Const.missionLabel = "MISSION FAILED";
