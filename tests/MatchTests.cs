@@ -162,7 +162,7 @@ public class MatchTests : SceneTest
 	[Fact]
 	public void SpawnerZombieSendsZombiesOnTheirGatesPathsThenRemovesItself()
 	{
-		Build("mainplay");
+		Engine.Load("mainplay");
 		Object.Destroy(GameObject.Find("DogSpawner"));
 		SpawnerZombie spawner = GameObject.Find("Spawner").GetComponent<SpawnerZombie>();
 		spawner.enemyCount = 1;
@@ -198,7 +198,7 @@ public class MatchTests : SceneTest
 	[Fact]
 	public void SpawnerZombieSendsTheBossOnceWhenBossFireIsSet()
 	{
-		Build("mainplay");
+		Engine.Load("mainplay");
 		SpawnerZombie spawner = GameObject.Find("Spawner").GetComponent<SpawnerZombie>();
 		spawner.bossFire = true;
 		spawner.zombieNum = 1;
@@ -286,7 +286,7 @@ public class MatchTests : SceneTest
 	public void AnEmptiedLevelCompletesTheMission(int mission, int next)
 	{
 		PlayerPrefs.SetInt(Const.keyMission, mission);
-		Build("mainplay");
+		Engine.Load("mainplay");
 		GameObject.Find("Spawner").GetComponent<SpawnerZombie>().zombieNum = 0;
 		GameObject.Find("DogSpawner").GetComponent<SpawnerPoint>().zombieNum = 0;
 		Engine.Wait(1.7f);

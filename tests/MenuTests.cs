@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -44,13 +42,8 @@ public class MenuTests : SceneTest
 	public void EscapeAsksToLeaveAndOnlyYesQuits()
 	{
 		Load("level");
-		StringWriter screen = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(screen);
 		Answer("NO\n");
-		Play("key Escape");
-		Console.SetOut(console);
-		Assert.Contains("[CONFIRM] EXIT GAME?", screen.ToString());
+		Assert.Contains("[CONFIRM] EXIT GAME?", Shown("key Escape"));
 		Assert.False(Engine.quit);
 		Assert.Equal("MISSION 1", Text("MissionLabel"));
 		Answer("YES\n");
@@ -94,13 +87,8 @@ public class MenuTests : SceneTest
 		Answer("RATED\n");
 		Play("click Gem");
 		Assert.Equal(100, PlayerPrefs.GetInt(Const.moneyKey));
-		StringWriter screen = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(screen);
 		Answer("OK\n");
-		Play("click Gem");
-		Console.SetOut(console);
-		Assert.Contains("[Rate our game]", screen.ToString());
+		Assert.Contains("[Rate our game]", Shown("click Gem"));
 		Assert.Equal(100, PlayerPrefs.GetInt(Const.moneyKey));
 	}
 

@@ -32,14 +32,6 @@ public abstract class SceneTest
 		return array != null ? array.Clone() : value;
 	}
 
-	/// <summary>
-	/// Builds the scene; its scripts wake in the first frame of the next Play or Wait.
-	/// </summary>
-	protected static void Build(string scene)
-	{
-		Engine.Load(scene);
-	}
-
 	protected static void Load(string scene)
 	{
 		Engine.Load(scene);
@@ -49,6 +41,19 @@ public abstract class SceneTest
 	protected static void Play(string action)
 	{
 		Assert.True(Program.Play(action), action);
+	}
+
+	/// <summary>
+	/// What the console shows while the action plays.
+	/// </summary>
+	protected static string Shown(string action)
+	{
+		StringWriter screen = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(screen);
+		Play(action);
+		Console.SetOut(console);
+		return screen.ToString();
 	}
 
 	/// <summary>

@@ -7,8 +7,8 @@ using UnityEngine;
 public class MobileNativeDialog
 {
 	public event Action<MNDialogResult> OnComplete;
-	protected string title;
-	protected string message;
+	string title;
+	string message;
 
 	public MobileNativeDialog(string title, string message) : this(title, message, "YES / NO")
 	{

@@ -42,9 +42,10 @@ namespace UnityEngine
 			{
 				Vector3 toCenter = candidate.transform.position - origin;
 				float along = Vector3.Dot(toCenter, ray);
-				float miss = toCenter.magnitude * toCenter.magnitude - along * along;
+				float centerDistance2 = Vector3.Dot(toCenter, toCenter);
+				float miss = centerDistance2 - along * along;
 				float r2 = candidate.radius * candidate.radius;
-				if (toCenter.magnitude <= candidate.radius || miss > r2)
+				if (centerDistance2 <= r2 || miss > r2)
 					continue;
 				float distance = along - (float)Math.Sqrt(r2 - miss);
 				if (distance < 0 || distance > nearest)

@@ -23,12 +23,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Takes effect at the end of the frame.
+		/// Takes effect at the end of the frame; the scripts destroy only GameObjects.
 		/// </summary>
 		public static void Destroy(Object obj)
 		{
 			if (obj)
-				Engine.doomed.Add(obj);
+				Engine.doomed.Add((GameObject)obj);
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (KeyValuePair<object, object> pair in copies.ToArray())
+			foreach (KeyValuePair<object, object> pair in copies)
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields(pair.Key, pair.Value, copies);
 			return (Object)copies[original];
