@@ -46,8 +46,8 @@ public class GameManager : MonoBehaviour {
 		InvokeRepeating ("CombatSystem", 1, 0.5f);
 	}
 	void CombatSystem(){
-		// A single kill plays nothing; counts above 4 are never reset here.
-		if (combatSystem == 1) {
+		// A single kill plays nothing, nor do five or more.
+		if (combatSystem == 1 || combatSystem > 4) {
 			combatSystem = 0;	
 		}
 		if (combatSystem == 2) {

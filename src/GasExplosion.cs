@@ -16,7 +16,7 @@ public class GasExplosion : MonoBehaviour {
 					// explodes.
 					Const.isBoom = false;
 				}
-		} else if(!gas && grenade){
+		} else if(!gas && grenade && !IsInvoking("Explode")){
 			Invoke("Explode",2.5f);
 		}
 	

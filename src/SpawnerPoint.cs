@@ -67,9 +67,9 @@ public class SpawnerPoint : MonoBehaviour {
 		}
 
 		//Destroy//
-		if(zombieNumCurrent >= zombieNum)
+		// The spawner waits for its last zombies to go, since destroying it destroys its children.
+		if(zombieNumCurrent >= zombieNum && transform.childCount == 0)
 		{
-			// Destroying the spawner also destroys any zombies still parented to it.
 			Destroy(gameObject);
 		}
 	}

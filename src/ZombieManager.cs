@@ -148,21 +148,24 @@ public class ZombieManager : MonoBehaviour
 				_zombieAnimator.SetBool("hit", false);
 				_zombieAnimator.SetBool("attack", false);
 
-				// This branch runs every frame while hp is at or below 0. The death pose is
-				// re-rolled and another DestroyZombie starts each frame; checkOnceTime keeps the
-				// reward to one.
-				int zombieKnict = UnityEngine.Random.Range(0,2);
-				if(zombieKnict == 0)
+				// This branch runs every frame while hp is at or below 0; isDead limits the death
+				// pose roll and DestroyZombie to one start.
+				if(isDead == false)
 				{
-					_zombieAnimator.SetBool("dead", true);
-					_zombieAnimator.SetBool("dead2", false);
+					int zombieKnict = UnityEngine.Random.Range(0,2);
+					if(zombieKnict == 0)
+					{
+						_zombieAnimator.SetBool("dead", true);
+						_zombieAnimator.SetBool("dead2", false);
+					}
+					else
+					{
+						_zombieAnimator.SetBool("dead", false);
+						_zombieAnimator.SetBool("dead2", true);
+					}
+					StartCoroutine(DestroyZombie());
+					isDead = true;
 				}
-				else
-				{
-					_zombieAnimator.SetBool("dead", false);
-					_zombieAnimator.SetBool("dead2", true);
-				}
-				StartCoroutine(DestroyZombie());
 			}
 		}
 		
@@ -360,8 +363,8 @@ public class ZombieManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds (waitTime);
 		isHits = false;
-		// Restores movementSpeedWalk for every type that waits here, dogs included.
-		navMesh.speed = movementSpeedWalk;
+		// Restores the run speed for dogs and the walk speed for ground zombies.
+		navMesh.speed = zombieType == zombieKind.ZombieDog ? movementSpeedRun : movementSpeedWalk;
 	}
 
 	//Wait Time Hit//

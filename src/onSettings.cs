@@ -19,9 +19,9 @@ public class onSettings : MonoBehaviour {
 		if(this.gameObject.name == "Sensitivity")
 		{
 			UISlider slider = this.GetComponent<UISlider>();
-			// The slider is set from the saved value, which is already mapped to 0.2..1.
+			// The slider is set from the saved value, mapped back from 0.2..1 to 0..1.
 			float oldValue = PlayerPrefs.GetFloat(Const.sensitivityKey);
-			slider.value = oldValue;
+			slider.value = Mathf.InverseLerp(minValue,maxValue,oldValue);
 			// Each slider change is saved at once through OnValueChange.
 			EventDelegate.Add(slider.onChange,OnValueChange);
 		}
@@ -83,7 +83,7 @@ public class onSettings : MonoBehaviour {
 		
 		if(this.gameObject.name == "Sensitivity")
 		{
-			this.gameObject.GetComponent<UISlider>().value = PlayerPrefs.GetFloat(Const.sensitivityKey);
+			this.gameObject.GetComponent<UISlider>().value = Mathf.InverseLerp(minValue,maxValue,PlayerPrefs.GetFloat(Const.sensitivityKey));
 		}
 
 		// These backups are shared by every settings object, so Cancel restores the values as they

@@ -102,7 +102,13 @@ public class MatchTests : SceneTest
 		Assert.Equal(5, Const.moneyEarn);
 		Assert.Equal(5, PlayerPrefs.GetInt(Const.moneyKey));
 		Assert.Equal(1, Manager.combatSystem);
-		Engine.Wait(2.3f);
+		bool pose = animator.GetBool("dead");
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Engine.Frame();
+			Assert.Equal(pose, animator.GetBool("dead"));
+		}
+		Engine.Wait(1.3f);
 		Assert.True(zombie);
 		Engine.Wait(0.3f);
 		Assert.False(zombie);
@@ -225,6 +231,13 @@ public class MatchTests : SceneTest
 		dog.GetComponent<Status>().hp = 0;
 		Engine.Wait(3.1f);
 		Assert.False(dog);
+		GameObject last = GameObject.Find("DogSpawner/Dog(Clone)");
+		Assert.True(last);
+		Engine.Wait(1);
+		Assert.True(last);
+		last.GetComponent<Status>().hp = 0;
+		Engine.Wait(3.1f);
+		Assert.False(last);
 		Assert.False(spawner);
 	}
 
@@ -244,6 +257,19 @@ public class MatchTests : SceneTest
 		Assert.Equal(100, far.GetComponent<Status>().hp);
 		Assert.Equal(70, Manager._hp);
 		Assert.Null(GameObject.Find("Gas"));
+	}
+
+	[Fact]
+	public void AGrenadeExplodesOnceEvenAcrossASlowFrame()
+	{
+		PlayerPrefs.SetInt(Const.grenadeKey, 1);
+		Load("mainplay");
+		Player.transform.position = new Vector3(0, 1.5f, 7);
+		Play("click Grenade");
+		Engine.Wait(2.3f);
+		Engine.Frame(0.3f);
+		Assert.Null(GameObject.Find("GrenadeBomb(Clone)"));
+		Assert.Equal(70, Manager._hp);
 	}
 
 	[Fact]

@@ -118,10 +118,14 @@ public class MenuTests : SceneTest
 		Play("click Sound");
 		Assert.Equal("OFF", Text("SoundLabel"));
 		Play("click Music");
+		Find<UISlider>("Sensitivity").value = 0.5f;
 		Play("click Accept");
 		Assert.Null(GameObject.Find("SettingBoard"));
 		Assert.Equal(0, PlayerPrefs.GetInt(Const.soundKey));
 		Assert.Equal(1, PlayerPrefs.GetInt(Const.musicKey));
+		Play("click Setting");
+		Assert.Equal(0.5f, Find<UISlider>("Sensitivity").value, 4);
+		Assert.Equal(0.6f, PlayerPrefs.GetFloat(Const.sensitivityKey), 4);
 	}
 
 	[Fact]

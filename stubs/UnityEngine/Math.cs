@@ -149,6 +149,7 @@ namespace UnityEngine
 	{
 		public static float Clamp01(float value) { return Math.Max(0, Math.Min(1, value)); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float InverseLerp(float a, float b, float value) { return Clamp01((value - a) / (b - a)); }
 	}
 
 	public static class Random

@@ -260,6 +260,11 @@ namespace UnityEngine
 			Engine.jobs.Add(new Engine.Job { owner = this, method = methodName, due = Time.time + time, rate = repeatRate, frame = Engine.frame });
 		}
 
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.jobs.Exists(job => job.owner == this && job.method == methodName);
+		}
+
 		/// <summary>
 		/// Runs the routine up to its first yield now, and on from there in later frames.
 		/// </summary>
