@@ -35,14 +35,14 @@ public class GasExplosion : MonoBehaviour {
 				GameObject hitobject = hit.gameObject;
 				
 				if (hit.collider.tag == "Enemy") {
-					Status hp = hitobject.GetComponent<Status>();
-					hp.hp = 0;
+					Status status = hitobject.GetComponent<Status>();
+					status.hp = 0;
 					
 				}
 				if (hit.collider.tag == "Player") {
-					GameObject player = GameObject.Find("GameManager");
+					GameObject manager = GameObject.Find("GameManager");
 					// The player loses 30 hp for each of its colliders inside the radius.
-					player.GetComponent<GameManager>()._hp -= 30;
+					manager.GetComponent<GameManager>()._hp -= 30;
 				}
 				// Only grenades set off gas canisters, through the shared flag.
 				if (grenade && hit.collider.tag == "gas") {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class onGrenade : MonoBehaviour {
 
-	GameObject player;
+	GameObject grenadePos;
 	public GameObject grenade;
 	public UILabel labelGrenade;
 	[HideInInspector] public int grenadeNum = 0;
@@ -20,14 +20,14 @@ public class onGrenade : MonoBehaviour {
 		}
 
 		// Grenades spawn at the object named "GrenadePos".
-		player = GameObject.Find("GrenadePos");
+		grenadePos = GameObject.Find("GrenadePos");
 		labelGrenade.text = grenadeNum + string.Empty;
 	}
 
 	void OnClick()
 	{
 		if (grenadeNum > 0) {
-			Instantiate (grenade, player.transform.position, player.transform.rotation);
+			Instantiate (grenade, grenadePos.transform.position, grenadePos.transform.rotation);
 			Const.isGrenade = true;
 			grenadeNum = grenadeNum - 1;
 			int loadGrenade = PlayerPrefs.GetInt(Const.grenadeKey);
