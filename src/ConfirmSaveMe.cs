@@ -53,10 +53,10 @@ public class ConfirmSaveMe : MonoBehaviour {
 		// Declining closes the prompt and ends the match through OnDead.
 		if(cancel){
 			GameObject manager = GameObject.Find("GameManager");
-			GameManager gr = manager.gameObject.GetComponent<GameManager>();
-			gr.checkOnceTime = 0;
+			GameManager gm = manager.gameObject.GetComponent<GameManager>();
+			gm.checkOnceTime = 0;
 			anim.close();		
-			gr.OnDead();			
+			gm.OnDead();			
 		}	
 	}
 }

@@ -135,10 +135,10 @@ public class GameManager : MonoBehaviour {
 		}
 		checkOnceTime++;
 			Const.mission = PlayerPrefs.GetInt (Const.keyMission);
-			GameObject[] ag =  GameObject.FindGameObjectsWithTag("spawner");
+			GameObject[] spawners =  GameObject.FindGameObjectsWithTag("spawner");
 			Const.missionLabel = "MISSION FAILED";
-			for (int i=0; i < ag.Length; i++) {
-				Destroy(ag[i]);
+			for (int i=0; i < spawners.Length; i++) {
+				Destroy(spawners[i]);
 			}
 		   GameObject[] go = GameObject.FindGameObjectsWithTag("Enemy");
 			for (int i=0; i < go.Length; i++) {

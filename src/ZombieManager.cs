@@ -152,8 +152,8 @@ public class ZombieManager : MonoBehaviour
 				// pose roll and DestroyZombie to one start.
 				if(isDead == false)
 				{
-					int zombieKnict = UnityEngine.Random.Range(0,2);
-					if(zombieKnict == 0)
+					int deadPose = UnityEngine.Random.Range(0,2);
+					if(deadPose == 0)
 					{
 						_zombieAnimator.SetBool("dead", true);
 						_zombieAnimator.SetBool("dead2", false);
