@@ -17,7 +17,7 @@ public class Hit_Body : AS_BulletHiter
 
             // The counter advances only on live hits, so sound plays on the 4th, 8th, 12th live
             // hit.
-            if (checkHit % (4) == 0)
+            if (checkHit % 4 == 0)
             {
                 AddAudio(hit.point);
             }
